@@ -1,6 +1,6 @@
 namespace ObveTec.Windows.Forms
 {
-    public partial class TC1ProgressBar : TC1UserControl
+    public partial class TC1ProgressBar : ThemedForms.TUserControl
     {
         /// <summary>
         /// Defaults 0..100 with value 50 until the setters clamp them.

@@ -8,7 +8,7 @@ namespace ObveTec.Windows.Forms
     /// Custom user control that represents an adjustable progress,
     /// This component is threadsafe.
     /// </summary>
-    public class TCustomProgressBar : TUserControl
+    public class TCustomProgressBar : ThemedForms.TUserControl
     {
         protected int minimum = 0;
         protected int maximum = 100;
@@ -142,7 +142,7 @@ namespace ObveTec.Windows.Forms
         /// </summary>
         protected void UpdateText()
         {
-			ThreadControl.SetText(this.label3, string.Format("{0}/{1}", this.Value.ToString(), this.Maximum.ToString()));
+			UIControl.SetText(this.label3, string.Format("{0}/{1}", this.Value.ToString(), this.Maximum.ToString()));
         }
 
         /// <summary>

@@ -176,7 +176,7 @@ public class UIControl {
         control.Text += text + Environment.NewLine;
     }
 
-    public static void AddLine(TC1MemoBox control, string text) {
+    public static void AddLine(TReadOnlyRichTextBox control, string text) {
         if (control.InvokeRequired) {
             control.Invoke(new MethodInvoker(() => control.AddLine(text)));
             return;

@@ -30,19 +30,19 @@ namespace ObveTec.Windows.ThemedForms
         {
             get
             {
-                return ObveTec.Windows.Forms.ThreadControl.GetValue(this.ComboBox) + this.minimumValue;
+                return ObveTec.Windows.Forms.UIControl.GetValue(this.ComboBox) + this.minimumValue;
             }
             set
             {
-                ObveTec.Windows.Forms.ThreadControl.SetValue(this.ComboBox, value - this.minimumValue);
+                ObveTec.Windows.Forms.UIControl.SetValue(this.ComboBox, value - this.minimumValue);
             }
         }
 
         public void Clear()
         {
-            ObveTec.Windows.Forms.ThreadControl.Clear(this.ComboBox);
-            ObveTec.Windows.Forms.ThreadControl.Add(this.ComboBox, "0");
-            ObveTec.Windows.Forms.ThreadControl.SetValue(this.ComboBox, 0);
+            ObveTec.Windows.Forms.UIControl.Clear(this.ComboBox);
+            ObveTec.Windows.Forms.UIControl.Add(this.ComboBox, "0");
+            ObveTec.Windows.Forms.UIControl.SetValue(this.ComboBox, 0);
         }
 
         /// <summary>
@@ -55,11 +55,11 @@ namespace ObveTec.Windows.ThemedForms
             // setter subtracts it.
             this.minimumValue = min;
             this.maximumValue = max;
-            ObveTec.Windows.Forms.ThreadControl.Clear(this.ComboBox);
+            ObveTec.Windows.Forms.UIControl.Clear(this.ComboBox);
             // For example, min 1 and max 4 give the rows "1", "2", "3".
             for (int i = min; i < max; i++)
             {
-                ObveTec.Windows.Forms.ThreadControl.Add(this.ComboBox, i.ToString());
+                ObveTec.Windows.Forms.UIControl.Add(this.ComboBox, i.ToString());
              }
             this.Value = value;
         }

@@ -37,18 +37,18 @@ namespace ObveTec.Windows.ThemedForms {
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public new ObveTec.Windows.Forms.TImageBox InnerImageBox
         {
-            get { return base.InnerImageBox; }
-            set { base.InnerImageBox = value; }
+            get { return base.ImageBox; }
+            set { base.ImageBox = value; }
         }
 
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public new TextBox InnerTextBox
         {
-            get { return base.InnerTextBox; }
-            set { base.InnerTextBox = value; }
+            get { return base.TextBox; }
+            set { base.TextBox = value; }
         }
 
-        protected override void imageBox1_MouseClick(object sender, MouseEventArgs e) 
+        protected override void button_MouseClick(object sender, MouseEventArgs e) 
         {
             if (e.Button != MouseButtons.Left)
                 return;

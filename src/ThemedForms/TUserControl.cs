@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-using ObveTec.Core;
 using ObveTec.Drawing;
-using ObveTec.Data;
 using ObveTec.Windows.ThemedForms.ButtonMemoBox;
 using ObveTec.Windows.ThemedForms.ButtonTextBox;
 using ObveTec.Windows.ThemedForms.PickerBox;

@@ -23,11 +23,11 @@ namespace ObveTec.Windows.ThemedForms
             get
             {
                 // Any index other than 1, including no selection, reads as false.
-                return ObveTec.Windows.Forms.ThreadControl.GetValue(this.ComboBox) == 1;
+                return ObveTec.Windows.Forms.UIControl.GetValue(this.ComboBox) == 1;
             }
             set
             {
-                ObveTec.Windows.Forms.ThreadControl.SetValue(this.ComboBox, value ? 1 : 0);
+                ObveTec.Windows.Forms.UIControl.SetValue(this.ComboBox, value ? 1 : 0);
             }
         }
     }

@@ -87,12 +87,12 @@ namespace ObveTec.IO {
         /// <returns></returns>
         protected static string ConvertResourceName(string name, IconState iconState)
         {
-            // Idle and any other value keep the bare name. Hover and Active both map to "-2", and
-            // Inverted maps to "-3".
+            // Idle and any other value keep the bare name. Hover maps to "-1", Active to "-2", and
+            // Inverted to "-3".
             switch (iconState)
             {
                 case IconState.Active: return name + "-2";
-                case IconState.Hover: return name + "-2";
+                case IconState.Hover: return name + "-1";
                 case IconState.Inverted: return name + "-3";
                 default: return name;
             }

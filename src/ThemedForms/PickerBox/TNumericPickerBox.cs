@@ -1,4 +1,3 @@
-using ObveTec.Core;
 using ObveTec.Windows.Forms;
 
 using System.ComponentModel;
