@@ -228,8 +228,13 @@ namespace ObveTec.Windows.ThemedForms
 		#endregion
 		#region Events
 
+		/// <summary>
+		/// Raises the Click and left MouseClick that a left click on the control raises.
+		/// </summary>
 		public void PerformClick()
 		{
+			this.OnClick(EventArgs.Empty);
+			this.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 		}
 		#endregion
 

@@ -52,13 +52,15 @@ namespace ObveTec.IO
                     continue;
                 }
 
-                foreach (var directory in dirs)
+                // Subfolders are walked only for AllDirectories; files are matched with pattern.
+                if (searchOption == SearchOption.AllDirectories)
                 {
-                    queue.Add(directory);
+                    foreach (var directory in dirs)
+                    {
+                        queue.Add(directory);
+                    }
                 }
-                // Every file is listed with "*" regardless of the pattern and searchOption
-                // arguments, and subfolders are always walked.
-                foreach (var file in Directory.EnumerateFiles(repoDir, "*", SearchOption.TopDirectoryOnly))
+                foreach (var file in Directory.EnumerateFiles(repoDir, pattern, SearchOption.TopDirectoryOnly))
                 {
                     
                     if (IsFileAccessible(file))
