@@ -10,11 +10,14 @@ namespace ObveTec.Windows.Forms
     /// </summary>
     public class TToolStripDblProgress : ToolStripControlHost
     {
-        protected TC1ProgressBar progressBar1 = new TC1ProgressBar { Dock = DockStyle.Top, Height = 10 };
-        protected TC1ProgressBar progressBar2 = new TC1ProgressBar { Dock = DockStyle.Fill };
+        protected TC1ProgressBar progressBar1 = new TC1ProgressBar { Dock = DockStyle.Top, Height = 10, AutoScaleMode = AutoScaleMode.None };
+        protected TC1ProgressBar progressBar2 = new TC1ProgressBar { Dock = DockStyle.Fill, AutoScaleMode = AutoScaleMode.None };
 
-        public TToolStripDblProgress() : base(new Panel { Size = new Size(160, 20) })
+        public TToolStripDblProgress() : base(new Panel())
         {
+            // A panel has no preferred size of its own, so the item keeps a fixed one.
+            this.AutoSize = false;
+            this.Size = new Size(160, 20);
             this.Control.Controls.Add(this.progressBar2);
             this.Control.Controls.Add(this.progressBar1);
         }
