@@ -29,6 +29,24 @@ namespace ObveTec.Tests
 
         public static MouseEventArgs LeftClick => new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
 
+        /// <summary>
+        /// Answers the next modal dialog as a user would: answer reads or fills the dialog's form
+        /// and names the button to press.
+        /// </summary>
+        public static void Answer(Func<Form, string> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                var button = answer(dialog);
+                dialog.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == button).PerformClick();
+            };
+            timer.Start();
+        }
+
         /// <summary>Pumps the UI thread until the worker's task has ended.</summary>
         public static void Wait(Task task)
         {
