@@ -321,71 +321,77 @@ namespace ObveTec.Tests
 
         private static void Click(TImageBox button) => Ui.Raise(button, "OnMouseClick", Ui.LeftClick);
 
-        [Fact]
-        public void Common2ListBoxSideButtonsAddEditRemoveAndMove()
+        private int adds, edits;
+
+        private TCommon2ListBox Common2(out Form form, out ContextMenuStrip menu)
         {
             var list = new TCommon2ListBox();
             list.Items.AddRange(new object[] { "a", "b", "c" });
-            using var form = Ui.Show(list);
-            int adds = 0, edits = 0;
+            form = Ui.Show(list);
             list.OnAdd += (s, e) => adds++;
             list.OnEdit += (s, e) => edits++;
+            menu = (ContextMenuStrip)typeof(TCommon2ListBox).GetField("contextMenuStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            return list;
+        }
 
-            Click(SideButton(list, "imageBox1"));
-            Assert.Equal(1, adds);
-            Click(SideButton(list, "imageBox2"));
-            Assert.Equal(0, edits);
-            list.ListBox.SelectedIndex = 1;
-            Click(SideButton(list, "imageBox2"));
-            Assert.Equal(1, edits);
-            Ui.Raise(SideButton(list, "imageBox2"), "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
-            Assert.Equal(1, edits);
+        [Fact]
+        public void Common2ListBoxSideButtonsAddEditRemoveAndMove()
+        {
+            var list = Common2(out var form, out var menu);
+            using (form)
+            {
+                Click(SideButton(list, "imageBox1"));
+                Assert.Equal(1, adds);
+                Click(SideButton(list, "imageBox2"));
+                Assert.Equal(0, edits);
+                list.ListBox.SelectedIndex = 1;
+                Click(SideButton(list, "imageBox2"));
+                Assert.Equal(1, edits);
+                Ui.Raise(SideButton(list, "imageBox2"), "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
+                Assert.Equal(1, edits);
 
-            Click(SideButton(list, "imageBox3"));
-            Assert.Equal(new object[] { "b", "a", "c" }, list.Items.Cast<object>());
-            Click(SideButton(list, "imageBox4"));
-            Click(SideButton(list, "imageBox4"));
-            Assert.Equal(new object[] { "a", "c", "b" }, list.Items.Cast<object>());
-            Click(SideButton(list, "imageBox6"));
-            Assert.Equal(new object[] { "a", "c" }, list.Items.Cast<object>());
+                Click(SideButton(list, "imageBox3"));
+                Assert.Equal(new object[] { "b", "a", "c" }, list.Items.Cast<object>());
+                Click(SideButton(list, "imageBox4"));
+                Click(SideButton(list, "imageBox4"));
+                Assert.Equal(new object[] { "a", "c", "b" }, list.Items.Cast<object>());
+                Click(SideButton(list, "imageBox6"));
+                Assert.Equal(new object[] { "a", "c" }, list.Items.Cast<object>());
 
-            var menu = (ContextMenuStrip)typeof(TCommon2ListBox).GetField("contextMenuStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-            Click(SideButton(list, "imageBox5"));
-            Assert.True(menu.Visible);
-            menu.Close();
+                Click(SideButton(list, "imageBox5"));
+                Assert.True(menu.Visible);
+                menu.Close();
+            }
         }
 
         [Fact]
         public void Common2ListBoxMenuItemsAndKeys()
         {
-            var list = new TCommon2ListBox();
-            list.Items.AddRange(new object[] { "a", "b", "c" });
-            using var form = Ui.Show(list);
-            int adds = 0, edits = 0;
-            list.OnAdd += (s, e) => adds++;
-            list.OnEdit += (s, e) => edits++;
-            var menu = (ContextMenuStrip)typeof(TCommon2ListBox).GetField("contextMenuStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-            void Choose(string text) => menu.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+            var list = Common2(out var form, out var menu);
+            using (form)
+            {
+                void Choose(string text) => menu.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
 
-            list.ListBox.SelectedIndex = 1;
-            Choose("&Copy");
-            Assert.Equal(new object[] { "a", "b", "c", "b" }, list.Items.Cast<object>());
-            list.ListBox.SelectedIndex = 2;
-            Choose("Move To &Top");
-            Assert.Equal(new object[] { "c", "a", "b", "b" }, list.Items.Cast<object>());
-            Choose("Move To &Bottom");
-            Assert.Equal(new object[] { "a", "b", "b", "c" }, list.Items.Cast<object>());
-            Choose("&Add");
-            Choose("&Edit");
-            Ui.Raise(list.ListBox, "OnKeyDown", new KeyEventArgs(Keys.Insert));
-            Ui.Raise(list.ListBox, "OnKeyDown", new KeyEventArgs(Keys.F2));
-            Ui.Raise(list.ListBox, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
-            Assert.Equal(2, adds);
-            Assert.Equal(3, edits);
-            Choose("Remove A&ll");
-            Assert.Empty(list.Items);
-            Ui.Raise(list.ListBox, "OnKeyDown", new KeyEventArgs(Keys.F2));
-            Assert.Equal(3, edits);
+                list.ListBox.SelectedIndex = 1;
+                Choose("&Copy");
+                Assert.Equal(new object[] { "a", "b", "c", "b" }, list.Items.Cast<object>());
+                list.ListBox.SelectedIndex = 2;
+                Choose("Move To &Top");
+                Assert.Equal(new object[] { "c", "a", "b", "b" }, list.Items.Cast<object>());
+                Choose("Move To &Bottom");
+                Assert.Equal(new object[] { "a", "b", "b", "c" }, list.Items.Cast<object>());
+                Choose("&Add");
+                Choose("&Edit");
+                Ui.Raise(list.ListBox, "OnKeyDown", new KeyEventArgs(Keys.Insert));
+                Ui.Raise(list.ListBox, "OnKeyDown", new KeyEventArgs(Keys.F2));
+                Ui.Raise(list.ListBox, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                Assert.Equal(2, adds);
+                Assert.Equal(3, edits);
+                Choose("Remove A&ll");
+                Assert.Empty(list.Items);
+                Ui.Raise(list.ListBox, "OnKeyDown", new KeyEventArgs(Keys.F2));
+                Assert.Equal(3, edits);
+            }
         }
 
         [Theory]
