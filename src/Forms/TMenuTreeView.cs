@@ -491,6 +491,9 @@ namespace ObveTec.Windows.Forms;
             {
                 node.Expand();
             }
+
+            // Reset internal state
+            allowToggle = false;
         }
 
         #endregion "Methods"

@@ -6,7 +6,8 @@ namespace ObveTec.Windows.Forms
 {
     /// <summary>
     /// Tool strip item showing two progress bars one above the other; each holds its value inside
-    /// its own range as TC1ProgressBar does.
+    /// its own range as TC1ProgressBar does. A maximum set below a bar's minimum takes the minimum
+    /// down with it, so setting Maximum then Minimum reaches any new range.
     /// </summary>
     public class TToolStripDblProgress : ToolStripControlHost
     {
@@ -26,7 +27,7 @@ namespace ObveTec.Windows.Forms
         public int Minimum1 { get { return this.progressBar1.Minimum; } set { this.progressBar1.Minimum = value; } }
 
         [Category("Data")]
-        public int Maximum1 { get { return this.progressBar1.Maximum; } set { this.progressBar1.Maximum = value; } }
+        public int Maximum1 { get { return this.progressBar1.Maximum; } set { if (value < this.progressBar1.Minimum) this.progressBar1.Minimum = value; this.progressBar1.Maximum = value; } }
 
         [Category("Data")]
         public int Value1 { get { return this.progressBar1.Value; } set { this.progressBar1.Value = value; } }
@@ -35,7 +36,7 @@ namespace ObveTec.Windows.Forms
         public int Minimum2 { get { return this.progressBar2.Minimum; } set { this.progressBar2.Minimum = value; } }
 
         [Category("Data")]
-        public int Maximum2 { get { return this.progressBar2.Maximum; } set { this.progressBar2.Maximum = value; } }
+        public int Maximum2 { get { return this.progressBar2.Maximum; } set { if (value < this.progressBar2.Minimum) this.progressBar2.Minimum = value; this.progressBar2.Maximum = value; } }
 
         [Category("Data")]
         public int Value2 { get { return this.progressBar2.Value; } set { this.progressBar2.Value = value; } }

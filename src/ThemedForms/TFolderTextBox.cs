@@ -10,6 +10,9 @@ namespace ObveTec.Windows.ThemedForms {
     {
         public TFolderTextBox() : base()
         {
+            this.NormalImage = UIcon.GetIcon("folder", 16, UIcon.IconState.Idle);
+            this.HighlightImage = UIcon.GetIcon("folder", 16, UIcon.IconState.Hover);
+
             this.Text = string.Empty;
         }
 

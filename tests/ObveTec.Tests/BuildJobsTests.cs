@@ -76,6 +76,10 @@ namespace ObveTec.Tests
 
             UIControl.SetValue(progress, 1, 4);
             Assert.Equal(4, progress.Value1);
+
+            UIControl.SetValue(progress, 1, 20, 30, 25);
+            UIControl.SetValue(progress, 1, 0, 10, 5);
+            Assert.Equal(new[] { 0, 10, 5 }, new[] { progress.Minimum1, progress.Maximum1, progress.Value1 });
         }
 
         [Fact]

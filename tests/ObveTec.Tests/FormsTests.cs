@@ -239,6 +239,12 @@ namespace ObveTec.Tests
                 Assert.True(files.IsExpanded && tree.Nodes["help"].IsExpanded);
                 files.Collapse();
                 Assert.True(files.IsExpanded);
+
+                TreeNode help = tree.Nodes["help"];
+                Click(tree, help);
+                Click(tree, help);
+                help.Collapse();
+                Assert.True(help.IsExpanded);
             }
         }
 

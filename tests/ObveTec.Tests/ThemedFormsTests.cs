@@ -241,6 +241,7 @@ namespace ObveTec.Tests
             var box = (TButtonTextBox)Activator.CreateInstance(type);
             box.Text = root;
             using var form = Ui.Show(box);
+            Assert.NotNull(box.ImageBox.Image);
             string startsIn = null;
 
             Ui.Answer(dialog => "Cancel");
