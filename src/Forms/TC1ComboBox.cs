@@ -41,7 +41,7 @@ public class TC1ComboBox : ComboBox {
             bkColor = CurrentTheme.BackColour;
             frColor = CurrentTheme.FontColour;
         }
-        var brush = new SolidBrush(bkColor);
+        using var brush = new SolidBrush(bkColor);
         e.Graphics.FillRectangle(brush, e.Bounds);
         TextRenderer.DrawText(e.Graphics, obj?.ToString() ?? string.Empty, Font, e.Bounds, frColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPadding);
     }

@@ -41,8 +41,8 @@ namespace ObveTec.Windows.Forms
                 forecolour = ThemedForms.CurrentTheme.FontColour;
             }
 
-            // The brush is created for every item and never disposed.
-            e.Graphics.FillRectangle(new SolidBrush(backcolour), e.Bounds);
+            using var brush = new SolidBrush(backcolour);
+            e.Graphics.FillRectangle(brush, e.Bounds);
             TextRenderer.DrawText(e.Graphics, item?.ToString() ?? string.Empty, Font, e.Bounds, forecolour, TextFormatFlags.NoPadding | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
 

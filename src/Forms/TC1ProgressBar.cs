@@ -92,7 +92,8 @@ namespace ObveTec.Windows.Forms
                 var width = ((decimal)rect.Width) / ((decimal)Maximum) * (decimal)Value;
                 rect.Width = (int)Math.Round(width);
 
-                graphics.FillRectangle(new SolidBrush(BarColour), rect);
+                using var brush = new SolidBrush(BarColour);
+                graphics.FillRectangle(brush, rect);
             }
         }
         #endregion

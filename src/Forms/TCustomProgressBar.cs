@@ -121,7 +121,8 @@ namespace ObveTec.Windows.Forms
                 decimal progress = decimal.Divide(boundry.Width, this.Maximum) * this.Value;
 
                 boundry.Width = (int)Math.Round(progress);
-                graphics.FillRectangle(new System.Drawing.SolidBrush(this.BarColour), boundry);
+                using var brush = new System.Drawing.SolidBrush(this.BarColour);
+                graphics.FillRectangle(brush, boundry);
             }
         }
 

@@ -116,7 +116,8 @@ namespace ObveTec.Windows.Forms;
             var fgColour = GetNodeForeColour(nodeState);
 
             // Canvas - Background
-            e.Graphics.FillRectangle(new SolidBrush(bgColour), nodeRect);
+            using var bgBrush = new SolidBrush(bgColour);
+            e.Graphics.FillRectangle(bgBrush, nodeRect);
 
             // Draw Node
             if (e.Node.Level <= 0)
@@ -184,9 +185,9 @@ namespace ObveTec.Windows.Forms;
 
             if (e.Node != null)
             {
-                // Only acts when the collapsed node itself is no longer visible. Both the field
-                // and SelectedNode are cleared so OnMouseDown does not restore the old selection.
-                if (UnSelectHidden && !e.Node.IsVisible)
+                // Only acts when the selected item is no longer visible. Both the field and
+                // SelectedNode are cleared so OnMouseDown does not restore the old selection.
+                if (UnSelectHidden && SelectedNode?.IsVisible == false)
                 {
                     SelectedNode = selectedNode = null;
                 }
@@ -363,7 +364,7 @@ namespace ObveTec.Windows.Forms;
         }
 
         /// <summary>
-        /// When true, collapsing a node that is not visible also drops the current selection.
+        /// When true, a collapse that hides the selected item also drops the selection.
         /// </summary>
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -118,7 +118,8 @@ namespace ObveTec.Windows.Forms
                 Graphics g = e.Graphics;
                 // The corners use Width - 1 and Height - 1 so the border lies on the last visible
                 // pixel row and column rather than just outside the client area.
-                g.DrawLines(new Pen(borderColour), new[] {
+                using Pen borderPen = new(borderColour);
+                g.DrawLines(borderPen, new[] {
                     new Point(0, 0),
                     new Point(Width - 1, 0),
                     new Point(Width - 1, Height - 1),
@@ -304,6 +305,13 @@ namespace ObveTec.Windows.Forms
             controlGroupPaths = new List<List<PointF>>();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                normalLinePen.Dispose();
+            base.Dispose(disposing);
+        }
+
         public void InvalidateBackground()
         {
             // Grid cells are never smaller than 20 pixels; a smaller value is overwritten in the
@@ -311,7 +319,9 @@ namespace ObveTec.Windows.Forms
             if (BackgroundGridSize < 20)
                 BackgroundGridSize = 20;
 
+            var oldImage = BackgroundImage;
             BackgroundImage = GenerateBackgroundGrid(BackgroundGridSize, BackgroundLineWidth, BackgroundLineColour);
+            oldImage?.Dispose();
         }
 
         /// <summary>
@@ -322,11 +332,12 @@ namespace ObveTec.Windows.Forms
         {
             const PixelFormat format = PixelFormat.Format32bppArgb;
             Bitmap image = new(width, width, format);
-            Graphics g = Graphics.FromImage(image);
+            using Graphics g = Graphics.FromImage(image);
+            using Pen linePen = new(lineColour, lineWidth);
             // Each line is offset by lineWidth from the far edge so the pen's width stays inside
             // the bitmap.
-            g.DrawLine(new Pen(lineColour, lineWidth), width - (lineWidth), 0, width - (lineWidth), width - 1);
-            g.DrawLine(new Pen(lineColour, lineWidth), 0, width - (lineWidth), width - 1, width - (lineWidth));
+            g.DrawLine(linePen, width - (lineWidth), 0, width - (lineWidth), width - 1);
+            g.DrawLine(linePen, 0, width - (lineWidth), width - 1, width - (lineWidth));
             g.Flush();
             return image;
         }

@@ -324,17 +324,16 @@ public class UIControl {
     #endregion
     #region IsChild
     /// <summary>
-    /// Walks up from dropNode toward the root, checking each node against dragNode. A top-level
-    /// node is never compared, so if dragNode is at the root this returns false, and dropNode equal
-    /// to a root dragNode also gives false.
+    /// Walks up from dropNode toward the root, checking each node, the top-level one included,
+    /// against dragNode; dropNode equal to dragNode also gives true.
     /// </summary>
     public static bool IsChild(TreeNode dragNode, TreeNode dropNode) {
         var rv = dropNode;
         do {
-            if (rv.Parent == null) {
-                break;
-            } else if (rv.Equals(dragNode)) {
+            if (rv.Equals(dragNode)) {
                 return true;
+            } else if (rv.Parent == null) {
+                break;
             }
             rv = rv.Parent;
         } while (true);

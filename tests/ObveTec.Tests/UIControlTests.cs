@@ -213,7 +213,7 @@ namespace ObveTec.Tests
             var leaf = middle.Nodes.Add("leaf");
             Assert.True(UIControl.IsChild(middle, leaf));
             Assert.False(UIControl.IsChild(leaf, middle));
-            Assert.False(UIControl.IsChild(root, leaf));
+            Assert.True(UIControl.IsChild(root, leaf));
         }
     }
 }
