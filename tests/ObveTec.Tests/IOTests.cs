@@ -63,6 +63,17 @@ namespace ObveTec.Tests
             Assert.Equal(root + "\\report (1).txt", first);
             File.WriteAllText(first, "1");
             Assert.Equal(root + "\\report (2).txt", SmarterFileSystem.AutoFilename(name));
+
+            var current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = root;
+            try
+            {
+                Assert.Equal("report (2).txt", SmarterFileSystem.AutoFilename("report.txt"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
         }
 
         /// <summary>A resources class of the host's own: a bitmap for "trash", a string for "folder".</summary>

@@ -150,7 +150,8 @@ namespace ObveTec.IO
             do
             {
                 numb++;
-                temp = dir + "\\" + filenameWOE + " (" + numb.ToString() + ")" + extention;
+                // A bare file name has an empty folder and stays relative to the current one.
+                temp = (string.IsNullOrEmpty(dir) ? "" : dir + "\\") + filenameWOE + " (" + numb.ToString() + ")" + extention;
             } while (File.Exists(temp));
 
             return temp;

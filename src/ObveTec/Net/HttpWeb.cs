@@ -136,7 +136,7 @@ namespace ObveTec.Net
 
             try
             {
-                HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse();
                 responseCode = (int)response.StatusCode;
 
                 StreamReader reader = (new StreamReader(response.GetResponseStream()));
@@ -151,7 +151,7 @@ namespace ObveTec.Net
                 // body and real status code are still read from it.
                 if (webEx.Response is HttpWebResponse)
                 {
-                    HttpWebResponse response = webEx.Response as HttpWebResponse;
+                    using HttpWebResponse response = webEx.Response as HttpWebResponse;
                     StreamReader reader = (new StreamReader(response.GetResponseStream()));
 
                     if (reader != null)
@@ -261,6 +261,7 @@ namespace ObveTec.Net
                 if (webEx.Response is HttpWebResponse)
                 {
                     responseCode = (int)(webEx.Response as HttpWebResponse).StatusCode;
+                    webEx.Response.Close();
                 }
                 else
                 {
