@@ -40,6 +40,7 @@ namespace ObveTec.Windows.ThemedForms
 
         public void Clear()
         {
+            this.minimumValue = 0;
             ObveTec.Windows.Forms.UIControl.Clear(this.ComboBox);
             ObveTec.Windows.Forms.UIControl.Add(this.ComboBox, "0");
             ObveTec.Windows.Forms.UIControl.SetValue(this.ComboBox, 0);

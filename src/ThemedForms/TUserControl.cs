@@ -248,8 +248,12 @@ namespace ObveTec.Windows.ThemedForms
 			this.Padding = new Padding(borderPadding, borderPadding, borderPadding - 1, borderPadding - 1);
 			var bounds = new Rectangoid(this.ClientRectangle, style.BorderRadius, style.BorderWidth);
 
-			g.FillPath(new SolidBrush(style.BackColour), bounds.ToGraphicsPath());
-			g.DrawPath(new Pen(new SolidBrush(style.BorderColour), style.BorderWidth), bounds.ToGraphicsPath());
+			using var path = bounds.ToGraphicsPath();
+			using var backBrush = new SolidBrush(style.BackColour);
+			using var borderPen = new Pen(style.BorderColour, style.BorderWidth);
+
+			g.FillPath(backBrush, path);
+			g.DrawPath(borderPen, path);
 		}
 
 		protected virtual void Close()

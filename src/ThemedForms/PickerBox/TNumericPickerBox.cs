@@ -45,6 +45,7 @@ namespace ObveTec.Windows.ThemedForms.PickerBox
 
 		public void Clear()
 		{
+			minimumValue = 0;
 			UIControl.Clear(ComboBox);
 			UIControl.Add(ComboBox, "0");
 			UIControl.SetValue(ComboBox, 0);
