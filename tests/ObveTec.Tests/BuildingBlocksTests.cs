@@ -5,7 +5,11 @@ using ObveTec.Windows.ThemedForms.ButtonMemoBox;
 
 namespace ObveTec.Tests
 {
-    public class BuildJobsTests
+    /// <summary>
+    /// The parts the other controls are built from: image box, button, memo box, double progress
+    /// bar, log box and icon set.
+    /// </summary>
+    public class BuildingBlocksTests
     {
         [Fact]
         public void ImageBoxSwapsToTheHoverImageWhileTheMouseIsOver()
