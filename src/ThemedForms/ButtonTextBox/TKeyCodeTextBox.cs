@@ -51,8 +51,8 @@ namespace ObveTec.Windows.ThemedForms.ButtonTextBox
         {
             if (e.Button != MouseButtons.Left) { return; }
 
-            // The button clears the shortcut; Key becomes 0, so the text shows the name of Keys
-            // value 0 rather than going empty.
+            // The button clears the shortcut; Key becomes None, so the text shows "None" rather
+            // than going empty.
             KeyCodeResults.Clear();
             Text = KeyCodeResults.DisplayText;
         }
@@ -115,7 +115,7 @@ namespace ObveTec.Windows.ThemedForms.ButtonTextBox
                 IsCtrl = false;
                 IsAlt = false;
                 IsShift = false;
-                Key = 0;
+                Key = Keys.None;
             }
         }
         #endregion
