@@ -89,7 +89,7 @@ namespace ObveTec.Windows.Forms
             // at most Maximum.
             if (Value > 0)
             {
-                var width = ((decimal)rect.Width) / ((decimal)Maximum) * (decimal)Value;
+                var width = (decimal)rect.Width / Maximum * Value;
                 rect.Width = (int)Math.Round(width);
 
                 using var brush = new SolidBrush(BarColour);

@@ -262,8 +262,8 @@ namespace ObveTec.Windows.Forms
             {
                 // Rounds to the nearest grid multiple; with spacing 20, x = 29 becomes 20 and x =
                 // 31 becomes 40.
-                newLocation.X = (int)(Math.Round(newLocation.X / (decimal)SnapToGridSpacing)* (decimal)SnapToGridSpacing);
-                newLocation.Y = (int)(Math.Round(newLocation.Y / (decimal)SnapToGridSpacing)* (decimal)SnapToGridSpacing);
+                newLocation.X = (int)(Math.Round(newLocation.X / (decimal)SnapToGridSpacing) * SnapToGridSpacing);
+                newLocation.Y = (int)(Math.Round(newLocation.Y / (decimal)SnapToGridSpacing) * SnapToGridSpacing);
             }
 
             // Out-of-range positions are pushed back by a 2-pixel margin from the edge, so a
