@@ -15,7 +15,7 @@ public class TC1ComboBox : ComboBox {
         DrawMode = DrawMode.OwnerDrawFixed;
     }
     #endregion
-    #region Overrid Methods
+    #region Override Methods
     protected override void OnDrawItem(DrawItemEventArgs e) {
         base.OnDrawItem(e);
         // The index is -1 when there is nothing to draw, and it can lag behind Items while the

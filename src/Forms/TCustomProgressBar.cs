@@ -109,7 +109,7 @@ namespace ObveTec.Windows.Forms
 
             // DisplayRectangle excludes the padding (4, 4, 3, 3), so the bar is drawn inside that
             // margin.
-            var boundry = this.DisplayRectangle;
+            var boundary = this.DisplayRectangle;
 
             var graphics = e.Graphics;
             // No fill is drawn at zero, and Maximum is always above zero when this branch runs,
@@ -118,11 +118,11 @@ namespace ObveTec.Windows.Forms
             {
                 // The fill width scales with Value against Maximum and ignores Minimum; for
                 // example, width 800, Maximum 100 and Value 25 fill 200 pixels.
-                decimal progress = decimal.Divide(boundry.Width, this.Maximum) * this.Value;
+                decimal progress = decimal.Divide(boundary.Width, this.Maximum) * this.Value;
 
-                boundry.Width = (int)Math.Round(progress);
+                boundary.Width = (int)Math.Round(progress);
                 using var brush = new System.Drawing.SolidBrush(this.BarColour);
-                graphics.FillRectangle(brush, boundry);
+                graphics.FillRectangle(brush, boundary);
             }
         }
 

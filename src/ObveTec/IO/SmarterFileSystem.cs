@@ -30,11 +30,11 @@ namespace ObveTec.IO
             queue.Add(path);
             do
             {
-                var repoDir = queue.First();
+                var currentDir = queue.First();
 
                 queue.RemoveAt(0);
 
-                if (!IsDirectoryAccessible(repoDir))
+                if (!IsDirectoryAccessible(currentDir))
                 {
                     continue;
                 }
@@ -45,7 +45,7 @@ namespace ObveTec.IO
                 // is skipped along with its whole subtree.
                 try
                 {
-                    dirs = Directory.EnumerateDirectories(repoDir, "*", SearchOption.TopDirectoryOnly);
+                    dirs = Directory.EnumerateDirectories(currentDir, "*", SearchOption.TopDirectoryOnly);
                 }
                 catch
                 {
@@ -60,7 +60,7 @@ namespace ObveTec.IO
                         queue.Add(directory);
                     }
                 }
-                foreach (var file in Directory.EnumerateFiles(repoDir, pattern, SearchOption.TopDirectoryOnly))
+                foreach (var file in Directory.EnumerateFiles(currentDir, pattern, SearchOption.TopDirectoryOnly))
                 {
                     
                     if (IsFileAccessible(file))
@@ -142,19 +142,19 @@ namespace ObveTec.IO
             }
 
             string dir = Path.GetDirectoryName(filename);
-            string filenameWOE = Path.GetFileNameWithoutExtension(filename);
-            string extention = Path.GetExtension(filename);
+            string nameWithoutExtension = Path.GetFileNameWithoutExtension(filename);
+            string extension = Path.GetExtension(filename);
 
-            int numb = 0;
-            string temp = null;
+            int number = 0;
+            string candidate = null;
             do
             {
-                numb++;
+                number++;
                 // A bare file name has an empty folder and stays relative to the current one.
-                temp = (string.IsNullOrEmpty(dir) ? "" : dir + "\\") + filenameWOE + " (" + numb.ToString() + ")" + extention;
-            } while (File.Exists(temp));
+                candidate = (string.IsNullOrEmpty(dir) ? "" : dir + "\\") + nameWithoutExtension + " (" + number.ToString() + ")" + extension;
+            } while (File.Exists(candidate));
 
-            return temp;
+            return candidate;
         }
     }
 }
