@@ -175,6 +175,20 @@ namespace ObveTec.Tests
 
         [Theory]
         [MemberData(nameof(ProgressBars))]
+        public void ProgressBarFillsValueOverMaximumOfItsInnerWidth(Type type)
+        {
+            var bar = (Control)Activator.CreateInstance(type);
+            bar.Size = new Size(107, 20);
+            using var form = Ui.Show(bar);
+            ((dynamic)bar).Value = 25;
+            using var bitmap = new Bitmap(bar.Width, bar.Height);
+            bar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bar.Size));
+            // Padding 4, 4, 3, 3 leaves 100 by 13 pixels inside.
+            Assert.Equal(25 * 13, Count(bitmap, ((dynamic)bar).BarColour));
+        }
+
+        [Theory]
+        [MemberData(nameof(ProgressBars))]
         public void ProgressBarSetFromAWorkerLandsOnTheUiThread(Type type)
         {
             dynamic bar = Activator.CreateInstance(type);
